@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RequestDestroyBehaviour : MonoBehaviour {
+
+	[RPC]
+	public void RequestDestroy()
+	{
+		Utility.DestroyObject (this.gameObject);
+	}
+
+}
