@@ -150,7 +150,7 @@ public class PlayerController : MonoBehaviour {
             }
             isRightDirection = isChange;
 
-            move_vec.Set (move_vec.x - motionRate.x * Input.GetAxis ("Horizontal"), move_vec.y, 0);
+            move_vec.Set (move_vec.x + motionRate.x * Input.GetAxis ("Horizontal"), move_vec.y, 0);
             isMouseMove = false;
             isUserOperation = true;
         }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AttachFishPoint : MonoBehaviour {
+
+	public int count = 0;
+}
