@@ -26,6 +26,7 @@ public class NetworkController : Photon.MonoBehaviour {
 	public void CloseConnection() {
 		PhotonNetwork.LeaveRoom ();
 		PhotonNetwork.Disconnect ();
+		isOnlineMode = false;
 	}
 
 	void OnJoinedLobby()
@@ -40,5 +41,6 @@ public class NetworkController : Photon.MonoBehaviour {
 		Debug.Log ("joined room");
 		onlineStartButton.SetActive (true);
 		connectingButton.SetActive (false);
+		isOnlineMode = true;
 	}
 }

@@ -59,4 +59,12 @@ public class RuleTests : GameTest {
 		Run ("wait 2");
 		Assert.False (Program.shark);
 	}
+
+	[Fact]
+	public void OnlyTheSharksOwnerRunsIt () {
+		Program.shark.GetComponent<PhotonView> ().isMine = false;
+		Run ("shark player", "shark wall", "wait 1");
+		Assert.Equal (0f, Program.shark.transform.position.x);
+		Assert.Equal (0, Program.shark.transform.localEulerAngles.y);
+	}
 }
