@@ -50,7 +50,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public Camera camera { get { return GetComponent<Camera> (); } }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
 		public T GetComponentInChildren<T> () where T : Component {
@@ -127,8 +126,9 @@ namespace UnityEngine {
 			hit = new RaycastHit ();
 			foreach (var g in GameObject.all.Where (g => g.activeSelf)) {
 				Vector3 p = g.transform.position, s = g.transform.localScale;
-				if (g.GetComponent<Collider> () && Math.Abs (origin.x - p.x) <= s.x / 2 && Math.Abs (origin.y - p.y) <= s.y / 2) {
-					hit.collider = g.GetComponent<Collider> ();
+				Collider c = g.GetComponent<Collider> ();
+				if (c && Math.Abs (origin.x - p.x) <= s.x / 2 && Math.Abs (origin.y - p.y) <= s.y / 2) {
+					hit.collider = c;
 					return true;
 				}
 			}

@@ -13,7 +13,6 @@ public abstract class GameTest {
 		Input.axes.Clear ();
 		NetworkController.isOnlineMode = PhotonNetwork.inRoom = PhotonNetwork.isMasterClient = false;
 		SoundManager.isSound = true;
-		Program.copy = null;
 		Program.Build ();
 	}
 
