@@ -21,7 +21,7 @@ public class FishSerealizer : Photon.MonoBehaviour {
 		// write
 		if (stream.isWriting)
 		{
-			int score = attachFishPoint.count;
+			int score = attachFishPoint ? attachFishPoint.count : 0;
 			stream.SendNext(score);
 		}
 		// recieve

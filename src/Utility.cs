@@ -37,7 +37,7 @@ public class Utility : MonoBehaviour {
 			PhotonNetwork.Destroy (target);
 		}
 		else {
-			view.RPC ("RequestDestroy", PhotonTargets.Others);
+			view.RPC ("RequestDestroy", PhotonTargets.MasterClient);
 			target.SetActive (false);
 		}
 	}

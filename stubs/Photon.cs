@@ -12,11 +12,17 @@ namespace Photon {
 public class PhotonView : UnityEngine.MonoBehaviour {
 	public int viewID;
 	public bool isMine = true;
+	// The master client runs it on its copy, here the first other view with the same viewID.
 	public void RPC (string methodName, PhotonTargets target, params object[] parameters) {
-		foreach (var v in PhotonNetwork.Views (v => v != this && v.viewID == viewID)) v.gameObject.SendMessage (methodName, parameters);
+		PhotonView master = PhotonNetwork.Views (v => v != this && v.viewID == viewID).FirstOrDefault ();
+		if (master == null) return;
+		bool isMasterClient = PhotonNetwork.isMasterClient;
+		PhotonNetwork.isMasterClient = true;
+		master.gameObject.SendMessage (methodName, parameters);
+		PhotonNetwork.isMasterClient = isMasterClient;
 	}
 }
-public enum PhotonTargets { Others }
+public enum PhotonTargets { MasterClient }
 public class RoomOptions { }
 public class TypedLobby { public static readonly TypedLobby Default = new TypedLobby (); }
 public class PhotonMessageInfo { }

@@ -30,6 +30,12 @@ public class OnlineTests : GameTest {
 	public void TheFishCountReachesTheCopy () {
 		Run ("touch Egg");
 		Assert.Equal (1, Program.Fish (Program.copy));
+		// An owner whose first child holds no AttachFishPoint yet sends no fish.
+		GameObject fish = new GameObject ("Fish");
+		new GameObject ("Child").transform.parent = fish.transform;
+		fish.AddComponent<PhotonView> ().viewID = 5;
+		fish.AddComponent<FishSerealizer> ();
+		Run ("wait 1");
 	}
 
 	[Fact]
@@ -56,11 +62,15 @@ public class OnlineTests : GameTest {
 	}
 
 	[Fact]
-	public void NeitherOursNorMasterAsksTheOwnerByRPCAndHidesTheCopy () {
+	public void NeitherOursNorMasterAsksTheMasterByRPCAndHidesTheCopy () {
 		PhotonNetwork.isMasterClient = false;
 		GameObject owner = View (8, true), copy = View (8, false);
 		Utility.DestroyObject (copy);
 		Assert.False (owner || copy);
 		Assert.False (copy.activeSelf);
+		// With a third client's copy, the request goes to the master alone, not back and forth.
+		GameObject ours = View (9, false), third = View (9, false), thirdOwner = View (9, true);
+		Utility.DestroyObject (ours);
+		Assert.False (ours || third || thirdOwner);
 	}
 }
