@@ -25,8 +25,6 @@ public class PlayerController : MonoBehaviour {
     void Start ()
     {
         uiController = GameObject.Find ("Main Camera").GetComponent<UIController>();
-        Vector3 pos = transform.position;
-        pos.Set(transform.position.x, transform.position.y, transform.position.z);
         photon_view = this.gameObject.GetComponent<PhotonView>();
         // mouse
         isMouseMove = false;
@@ -189,7 +187,6 @@ public class PlayerController : MonoBehaviour {
             return;
         }
 
-        CharacterController controller = this.GetComponent<CharacterController>();
         AttachFishPoint attachFishPoint = GetComponentInChildren<AttachFishPoint> ();
 
         if (hit.gameObject.tag == "Enemy") {

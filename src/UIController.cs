@@ -83,9 +83,8 @@ public class UIController : MonoBehaviour {
         }
 
         if (Input.GetMouseButtonDown (0)) {
-            Ray ray = new Ray ();
-            RaycastHit hit = new RaycastHit ();
-            ray = this.camera.ScreenPointToRay (Input.mousePosition);
+            Ray ray = this.camera.ScreenPointToRay (Input.mousePosition);
+            RaycastHit hit;
             if (Physics.Raycast (ray.origin, ray.direction, out hit, Mathf.Infinity) && hit.collider != null) {
                 //ヒエラルキー上にある対象のオブジェクト名
                 if (hit.collider.gameObject.name == "Sound") {
