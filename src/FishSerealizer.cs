@@ -21,15 +21,14 @@ public class FishSerealizer : Photon.MonoBehaviour {
 		// write
 		if (stream.isWriting)
 		{
-			int score = attachFishPoint ? attachFishPoint.count : 0;
-			stream.SendNext(score);
+			stream.SendNext(attachFishPoint ? attachFishPoint.count : 0);
 		}
 		// recieve
 		else
 		{
-			int recvScore = (int)stream.ReceiveNext ();
+			int recvFishCount = (int)stream.ReceiveNext ();
 			if (attachFishPoint != null) {
-				attachFishPoint.count = recvScore;
+				attachFishPoint.count = recvFishCount;
 			}
 		}
 	}
