@@ -21,8 +21,8 @@ public class ScoreBord : MonoBehaviour {
 
 		int food = 0;
 
-		GameObject[] player = GameObject.FindGameObjectsWithTag("Player");
-		foreach (GameObject p in player) {
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+		foreach (GameObject p in players) {
 			PhotonView photonView = p.GetComponent<PhotonView> ();
 			if (photonView && photonView.isMine)
 			{
