@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, edge cases and ownership checks behind the features.
 public class RuleTests : GameTest {
 
 	[Fact]

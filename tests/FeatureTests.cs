@@ -31,8 +31,8 @@ public abstract class GameTest {
 	protected static float Gauge { get { return Program.mainCamera.GetComponent<UIController> ().foodGaugeTran.localScale.x; } }
 }
 
-// One test a job.
-public class JobTests : GameTest {
+// One test a feature of the game.
+public class FeatureTests : GameTest {
 
 	[Fact]
 	public void MouseSteeringKeepsGoingAndTurnsWhenTheSideFlips () {
